@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MPSingleItem : MeshPrefab {
+
+    private MeshRenderer m_MeshRenderer;
+
+    public void Awake()
+    {
+        m_MeshRenderer = transform.GetComponent<MeshRenderer>();
+    }
+
+    public override void SetTexture(Texture texture)
+    {
+        m_MeshTexture = texture;
+        m_MeshRenderer.material.mainTexture = texture;
+    }
+
+}

@@ -1,0 +1,49 @@
+/*
+ * Keeps the ambient loop in step with the GameManager ambiance setting by polling twice a second
+ * from Start, and pauses it whenever the app loses focus. playOnAwake is cleared so playback
+ * starts only once a poll finds the setting on.
+ */
+using UnityEngine;
+
+public class WorldMapAmbiantSound : MonoBehaviour {
+
+	AudioSource m_SelfAudioSource;
+	
+	void Awake () {
+		m_SelfAudioSource = this.transform.GetComponent<AudioSource> ();
+		m_SelfAudioSource.playOnAwake = false;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		InvokeRepeating ("CheckVoiceOverState", 0.0f, 0.5f);
+	}
+	
+	void CheckVoiceOverState () {
+		if(Singleton<GameManager>.Instance.AmbianceAndMusicActivated)
+		{
+			if(!m_SelfAudioSource.isPlaying)
+			{
+				m_SelfAudioSource.Play();
+			}
+		}
+		else {
+			m_SelfAudioSource.Pause();
+		}
+	}
+	
+	void OnApplicationFocus (bool focusStatus) {
+		if (focusStatus) {
+			if(Singleton<GameManager>.Instance.AmbianceAndMusicActivated)
+			{
+				if(!m_SelfAudioSource.isPlaying)
+				{
+					m_SelfAudioSource.Play();
+				}
+			}
+		}
+		else {
+			m_SelfAudioSource.Pause();
+		}
+	}
+}
