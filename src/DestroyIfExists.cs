@@ -4,11 +4,11 @@
  */
 using UnityEngine;
 
-// Destroys the GameObject immediately if a GameObject with its name is found.
+// Destroys the GameObject immediately if another GameObject with its name is found.
 public class DestroyIfExists : MonoBehaviour {
     void Awake()
     {
-        if (GameObject.Find(gameObject.name) != null)
+        if (GameObject.Find(gameObject.name) != gameObject)
             DestroyImmediate(this.gameObject);
     }
 }

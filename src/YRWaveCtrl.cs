@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Controls the wave the rider surfs.
+/// </summary>
+public class YRWaveCtrl : MonoBehaviour {
+}
