@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class ShopAssetTests : SceneTest
+{
+	[Theory]
+	[InlineData("bodyboard", "bodyboard_1", 1)]
+	[InlineData("bodyboard_fins", "fins_1", 2)]
+	[InlineData("wetsuit", "tshirt_1", 1)]
+	public void MeshPrefabSetsItsTextureOnEveryRenderer(string type, string id, int renderers)
+	{
+		GameObject product = QuiverAssetManager.GetPrefabFromProduct(new ShopProduct { Type = type, PrefabId = id });
+		Texture texture = QuiverAssetManager.GetTextureFromId(id);
+
+		product.GetComponent<MeshPrefab>().SetTexture(texture);
+
+		Assert.Equal(id + "(Clone)", product.name);
+		Assert.Same(texture, product.GetComponent<MeshPrefab>().m_MeshTexture);
+		MeshRenderer[] all = product.GetComponentsInChildren<MeshRenderer>();
+		Assert.Equal(renderers, all.Length);
+		Assert.All(all, r => Assert.Same(texture, r.material.mainTexture));
+	}
+
+	[Fact]
+	public void LoadersFindTheAssetsByIdAndLogAMissingOne()
+	{
+		Assert.Equal(QuiverAssetManager.Brand_Billabong, QuiverAssetManager.GetBrandTexture(QuiverAssetManager.Brand_Billabong).name);
+		Assert.Equal(4, QuiverAssetManager.GetMeshFromId(QuiverAssetManager.Mesh_Bodyboard_3).vertices.Length);
+		Assert.NotNull(QuiverAssetManager.GetPrefabFromMeshId("bodyboard/bodyboard_1").GetComponent<MPBodyboard>());
+
+		Assert.Null(QuiverAssetManager.GetTextureFromId("board_9"));
+		Assert.Null(QuiverAssetManager.GetBrandTexture("texture_brand_9"));
+		Assert.Null(QuiverAssetManager.GetMeshFromId("mesh_bodyboard_9"));
+		Assert.True(Logged(LogType.Error, "[ShopAssets] Error Loading Texture with ID : board_9"));
+		Assert.True(Logged(LogType.Error, "[ShopAssets] Error Loading Brand Texture with ID : texture_brand_9"));
+		Assert.True(Logged(LogType.Error, "[ShopAssets] Error Loading Mesh with ID : mesh_bodyboard_9"));
+		// As in Unity, instantiating the missing prefab throws before the null check.
+		Assert.Throws<ArgumentException>(() => QuiverAssetManager.GetPrefabFromMeshId("bodyboard/bodyboard_9"));
+	}
+}
