@@ -13,7 +13,7 @@ using Xunit;
 public class PurchaseTests : SceneTest
 {
 	[Fact]
-	public void PostSendsTheFormAndItsHashThroughTheProxy()
+	public async Task PostSendsTheFormAndItsHashThroughTheProxy()
 	{
 		TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
 		proxy.Start();
@@ -24,14 +24,14 @@ public class PurchaseTests : SceneTest
 			Task<string> received = Task.Run(() => AnswerOneRequest(proxy));
 			WWW www = POSTRequestSender.CallServerPOSTCallback(4.99f, "EUR", new DateTime(2015, 6, 1, 12, 30, 45), 2000);
 
-			Assert.True(received.Wait(TimeSpan.FromSeconds(10)));
+			string request = await received.WaitAsync(TimeSpan.FromSeconds(10));
 			Assert.True(FramesUntil(() => www.isDone));
 			Assert.Equal("ok", www.text);
 			Assert.Null(www.error);
-			Assert.StartsWith("POST http://banktest.rideapp.example/bank/ios/journey/body/callback ", received.Result);
+			Assert.StartsWith("POST http://banktest.rideapp.example/bank/ios/journey/body/callback ", request);
 			string key = (string)typeof(POSTRequestSender).GetField("PrivateKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			string hash = POSTRequestSender.GetHashString("EUR" + FB.UserId + "2000" + 4.99f + "20150601123045" + key);
-			Assert.EndsWith("\r\n\r\nCurrency=EUR&FacebookID=&Total=" + 4.99f + "&TransactionDate=20150601123045&Reward=2000&Hash=" + hash, received.Result);
+			Assert.EndsWith("\r\n\r\nCurrency=EUR&FacebookID=&Total=" + 4.99f + "&TransactionDate=20150601123045&Reward=2000&Hash=" + hash, request);
 		}
 		finally
 		{
@@ -78,13 +78,13 @@ public class PurchaseTests : SceneTest
 	}
 
 	[Fact]
-	public void ClickInAWebPlayerPaysUnpaidThenUnlocksTheButtons()
+	public async Task ClickInAWebPlayerPaysUnpaidThenUnlocksTheButtons()
 	{
 		Application.isWebPlayer = true;
 		ParseObject product = new ParseObject("OGProduct");
 		product["ProductId"] = GameConfig.IAP_YRD_PACK_3;
 		product["Url"] = "https://og.example/yrd_pack_3";
-		product.SaveAsync().Wait();
+		await product.SaveAsync();
 		SB_BuyYRDPack[] buttons = PackButtons(GameConfig.IAP_YRD_PACK_3);
 
 		buttons[0].gameObject.SendMessage("OnClick");
