@@ -11,7 +11,7 @@ public static class WorldMapScreen
 	public static WorldMap Build()
 	{
 		new GameObject("Main Camera").AddComponent<Camera>();
-		GameManager.Instance.name = "GameManager";
+		new GameObject("GameManager").AddComponent<GameManager>();
 
 		// Built inactive, so that every field is set before Awake, as a loaded scene does.
 		GameObject mapObject = new GameObject("WorldMap");

@@ -90,8 +90,6 @@ namespace UnityEngine
 		{
 			get { return !m_IsAsset && !m_Destroyed && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		/// <summary>Whether DontDestroyOnLoad keeps this object when Engine.LoadScene loads another scene.</summary>
-		public bool keptOnLoad { get { return transform.root.gameObject.m_KeepOnLoad; } }
 
 		public void SetActive(bool value)
 		{

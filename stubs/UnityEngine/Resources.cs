@@ -108,11 +108,9 @@ namespace UnityEngine
 		/// <summary>Posts the form to the url; the answer arrives in the background.</summary>
 		public WWW(string url, byte[] postData)
 		{
-			this.url = url;
 			m_Request = Post(url, postData);
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return m_Request.IsCompleted; } }
 		public string text { get; private set; }
 		public string error { get; private set; }
