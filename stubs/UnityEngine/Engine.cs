@@ -15,6 +15,7 @@ namespace UnityEngine
 
 		static readonly List<GameObject> s_Scene = new List<GameObject>();
 		static readonly List<Invoke> s_Invokes = new List<Invoke>();
+		static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> s_Methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
 		internal static void Register(GameObject go) { s_Scene.Add(go); }
 		internal static void Unregister(GameObject go) { s_Scene.Remove(go); }
@@ -93,18 +94,20 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the named method if the script has one taking these arguments; an exception is logged, as Unity does.</summary>
-		internal static bool Call(MonoBehaviour mb, string name, params object[] args)
+		internal static void Call(MonoBehaviour mb, string name, params object[] args)
 		{
-			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			Tuple<Type, string, int> key = Tuple.Create(mb.GetType(), name, args.Length);
+			MethodInfo m;
+			if (!s_Methods.TryGetValue(key, out m))
 			{
-				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-				if (m == null) continue;
-				try { m.Invoke(mb, args); }
-				catch (TargetInvocationException e) { Debug.Write(LogType.Exception, e.InnerException); }
-				return true;
+				for (Type t = mb.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+				s_Methods[key] = m;
 			}
-			return false;
+			if (m == null) return;
+			try { m.Invoke(mb, args); }
+			catch (TargetInvocationException e) { Debug.Write(LogType.Exception, e.InnerException); }
 		}
 
 		// Instantiate: copies the tree with its components, points references inside the original
