@@ -42,6 +42,8 @@ public class RealPurchaseManager : MonoBehaviour {
         if (Application.isWebPlayer) {
             
             m_OgProductUrl = string.Empty;
+            /* The tasks below hand their callback to the main thread caller: make it here, on the main thread */
+            MainThreadCallbackCaller l_Caller = MainThreadCallbackCaller.Instance;
             
             /* Query OG Product with given product ID */
             ParseQuery<ParseObject> query = ParseObject.GetQuery("OGProduct").WhereEqualTo("ProductId", productId);
@@ -54,6 +56,8 @@ public class RealPurchaseManager : MonoBehaviour {
         string purchaseId = FB.UserId + "-" + DateTime.Now.ToLongTimeString();
         if (!m_OgProductUrl.Equals(string.Empty)) {
             FB.Canvas.Pay(m_OgProductUrl, "purchaseitem", 1, null, null, purchaseId, null, null, CanvasPayCallback);
+        } else {
+            SB_BuyYRDPack.UnlockYRDPackButtons();
         }
     }
 

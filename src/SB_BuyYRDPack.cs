@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shop button buying one YRD pack. A click locks every pack button until the payment answers
-/// (RealPurchaseManager.CanvasPayCallback unlocks them).
+/// Shop button buying one YRD pack. In a web player, where a payment can answer, a click locks every
+/// pack button until RealPurchaseManager unlocks them (after the payment, or when none starts).
 /// </summary>
 public class SB_BuyYRDPack : MonoBehaviour {
 
@@ -19,7 +19,7 @@ public class SB_BuyYRDPack : MonoBehaviour {
         if (m_Locked) {
             return;
         }
-        SetLockOnAllButtons(true);
+        SetLockOnAllButtons(Application.isWebPlayer);
         RealPurchaseManager.TryRealPurchase(m_PackId);
     }
 

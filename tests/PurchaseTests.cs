@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -9,6 +10,7 @@ using System.Threading.Tasks;
 using Parse;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class PurchaseTests : SceneTest
 {
@@ -31,7 +33,7 @@ public class PurchaseTests : SceneTest
 			Assert.StartsWith("POST http://banktest.rideapp.example/bank/ios/journey/body/callback ", request);
 			string key = (string)typeof(POSTRequestSender).GetField("PrivateKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			string hash = POSTRequestSender.GetHashString("EUR" + FB.UserId + "2000" + 4.99f + "20150601123045" + key);
-			Assert.EndsWith("\r\n\r\nCurrency=EUR&FacebookID=&Total=" + 4.99f + "&TransactionDate=20150601123045&Reward=2000&Hash=" + hash, request);
+			Assert.EndsWith("\r\n\r\nCurrency=EUR&FacebookID=&Total=" + Uri.EscapeDataString(4.99f.ToString()) + "&TransactionDate=20150601123045&Reward=2000&Hash=" + hash, request);
 		}
 		finally
 		{
@@ -69,55 +71,67 @@ public class PurchaseTests : SceneTest
 		Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", POSTRequestSender.GetHashString("abc"));
 	}
 
-	static SB_BuyYRDPack[] PackButtons(string packId)
+	// Two pack buttons, for packs 2 and 4.
+	static SB_BuyYRDPack[] PackButtons()
 	{
-		MainThreadCallbackCaller caller = MainThreadCallbackCaller.Instance;
-		SB_BuyYRDPack clicked = Make<SB_BuyYRDPack>("Buy " + packId);
-		clicked.m_PackId = packId;
-		return new[] { clicked, Make<SB_BuyYRDPack>("Buy other pack") };
+		SB_BuyYRDPack[] buttons = { Make<SB_BuyYRDPack>("Buy pack 2"), Make<SB_BuyYRDPack>("Buy pack 4") };
+		buttons[0].m_PackId = GameConfig.IAP_YRD_PACK_2;
+		buttons[1].m_PackId = GameConfig.IAP_YRD_PACK_4;
+		return buttons;
 	}
 
 	[Fact]
-	public async Task ClickInAWebPlayerPaysUnpaidThenUnlocksTheButtons()
+	public async Task ClicksInAWebPlayerPayUnpaidOnTheMainThreadThenUnlockTheButtons()
 	{
 		Application.isWebPlayer = true;
-		ParseObject product = new ParseObject("OGProduct");
-		product["ProductId"] = GameConfig.IAP_YRD_PACK_3;
-		product["Url"] = "https://og.example/yrd_pack_3";
-		await product.SaveAsync();
-		SB_BuyYRDPack[] buttons = PackButtons(GameConfig.IAP_YRD_PACK_3);
+		SB_BuyYRDPack[] buttons = PackButtons();
+		foreach (SB_BuyYRDPack button in buttons)
+		{
+			ParseObject product = new ParseObject("OGProduct");
+			product["ProductId"] = button.m_PackId;
+			product["Url"] = "https://og.example/" + button.m_PackId;
+			await product.SaveAsync();
+		}
+		List<int> callbackThreads = new List<int>();
+		Application.LogCallback onCallback = (message, stack, type) => { if (message.StartsWith("CALLBACK STATUS : failed")) callbackThreads.Add(Environment.CurrentManagedThreadId); };
+		Application.logMessageReceived += onCallback;
 
-		buttons[0].gameObject.SendMessage("OnClick");
-		Assert.True(buttons[1].IsLocked);
-
-		Assert.True(FramesUntil(() => !buttons[0].IsLocked));
-		Assert.False(buttons[1].IsLocked);
-		Assert.True(Logged(LogType.Log, "FETCHED URL IS : https://og.example/yrd_pack_3"));
-		Assert.True(Logged(LogType.Log, "CALLBACK STATUS : failed"));
+		foreach (SB_BuyYRDPack clicked in buttons)
+		{
+			clicked.gameObject.SendMessage("OnClick");
+			Assert.True(buttons[0].IsLocked && buttons[1].IsLocked);
+			Assert.NotNull(Object.FindObjectOfType<MainThreadCallbackCaller>());
+			Assert.True(FramesUntil(() => !buttons[0].IsLocked && !buttons[1].IsLocked));
+			Assert.True(Logged(LogType.Log, "FETCHED URL IS : https://og.example/" + clicked.m_PackId));
+			Assert.True(Logged(LogType.Log, "[FB] Canvas.Pay 1 x https://og.example/" + clicked.m_PackId + ": unpaid"));
+		}
+		Application.logMessageReceived -= onCallback;
+		Assert.Equal(new[] { Environment.CurrentManagedThreadId, Environment.CurrentManagedThreadId }, callbackThreads);
 	}
 
 	[Fact]
 	public void NoPurchaseOutsideAWebPlayer()
 	{
-		SB_BuyYRDPack[] buttons = PackButtons(GameConfig.IAP_YRD_PACK_1);
+		SB_BuyYRDPack[] buttons = PackButtons();
 		buttons[0].gameObject.SendMessage("OnClick");
-		Frames(5);
-		Assert.True(buttons[0].IsLocked);
-		Assert.False(Logged(LogType.Log, "TryRealPurchase"));
+		Assert.False(buttons[0].IsLocked || buttons[1].IsLocked);
+		// A purchase makes the main thread caller before its query: none was started.
+		Assert.Null(Object.FindObjectOfType<MainThreadCallbackCaller>());
 	}
 
 	[Fact]
 	public void WithoutAnOGProductRowNothingIsPaid()
 	{
 		Application.isWebPlayer = true;
-		SB_BuyYRDPack[] buttons = PackButtons("yrd_pack_unknown");
+		SB_BuyYRDPack[] buttons = PackButtons();
+		buttons[0].m_PackId = "yrd_pack_unknown";
 		buttons[0].gameObject.SendMessage("OnClick");
+		Assert.True(buttons[1].IsLocked);
 
-		Assert.True(FramesUntil(() => Logged(LogType.Log, "ENTERING Y TASK")));
-		Frames(2);
+		Assert.True(FramesUntil(() => !buttons[0].IsLocked && !buttons[1].IsLocked));
 		Assert.True(Logged(LogType.Warning, "NO RESULT FOR QUERY OR ERROR OR CANCELED"));
 		Assert.True(Logged(LogType.Log, "WARNING IS : Parse.ParseException"));
+		Assert.False(Logged(LogType.Log, "Canvas.Pay"));
 		Assert.False(Logged(LogType.Log, "CALLBACK"));
-		Assert.True(buttons[0].IsLocked);
 	}
 }

@@ -1,9 +1,12 @@
 // Test helper: each test plays on a cleared stand-in scene, with its own persistent data folder,
 // and sees the game's log.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Parse;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -18,8 +21,19 @@ public abstract class SceneTest : IDisposable
 	protected SceneTest()
 	{
 		Engine.Reset();
+		ClearStatics();
 		Application.persistentDataPath = DataPath;
 		Application.logMessageReceived += OnLog;
+	}
+
+	// Engine.Reset clears the engine's state alone: the SDK stand-ins and RealPurchaseManager keep their own.
+	static void ClearStatics()
+	{
+		const BindingFlags Static = BindingFlags.Static | BindingFlags.NonPublic;
+		typeof(Adjust).GetProperty("AppToken").SetValue(null, null);
+		typeof(Adjust).GetProperty("Environment").SetValue(null, default(com.adjust.sdk.AdjustUtil.AdjustEnvironment));
+		((IList)typeof(ParseObject).GetField("s_Table", Static).GetValue(null)).Clear();
+		typeof(RealPurchaseManager).GetField("m_OgProductUrl", Static).SetValue(null, null);
 	}
 
 	public void Dispose()
