@@ -25,7 +25,7 @@ public class AN_Singleton <T> : MonoBehaviour where T : AN_Singleton <T> {
 	
 	public static bool isDestroyed {
 		get {
-			return (s_Instance == null) && !SA_SingletonHelper<T>.isInstalling;
+			return !SA_SingletonHelper<T>.HasInstance && !SA_SingletonHelper<T>.isInstalling;
 		}
 	}
 	

@@ -69,6 +69,7 @@ public class MissionControl : MonoBehaviour
         InitChallengeGO(mission);
         mission.m_Challenges.Clear();
         mission.m_Challenges.AddRange(challengesGO.GetComponents<Challenge>());
+        ResetMissionControl();
     }
 
     // Do NOT use during gameplay or you will lose the challenge data.

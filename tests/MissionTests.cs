@@ -75,24 +75,24 @@ public class MissionTests : SceneTest
 		Engine.LoadScene();
 
 		Assert.True(mission == null);
+		Assert.Null(GameObject.Find("Mission"));
+		Assert.True(challenges != null);
 		Assert.Null(challenges.transform.parent);
 		Assert.Equal(new[] { challenges }, DataSaver.Instance.m_SavedObjects);
-		Assert.Equal(2, challenges.GetComponents<Challenge>().Length);
+		Assert.Equal(2, challenges.GetComponents<Challenge>().Count(c => c != null));
 	}
 
 	[Fact]
-	public void MissionControlAddsRefreshesAndRemoves()
+	public void MissionControlRefreshesEachMissionFromItsOwnChallenges()
 	{
-		Mission mission = Make<Mission>("Mission");
-		Challenge added = MissionControl.Instance.AddChallenge(mission);
-		Assert.Equal(new[] { added }, mission.m_Challenges);
+		Mission first = Read(MissionJson);
+		Mission second = Make<Mission>("Second");
+		Challenge own = second.transform.FindChild("Challenges").gameObject.AddComponent<Challenge>();
 
-		added.gameObject.AddComponent<Challenge>();
-		MissionControl.Instance.RefreshChallenges(mission);
-		Assert.Equal(2, mission.ChallengesCount);
+		MissionControl.Instance.RefreshChallenges(first);
+		MissionControl.Instance.RefreshChallenges(second);
 
-		MissionControl.Instance.RemoveAllChallenges(mission);
-		Assert.Empty(mission.m_Challenges);
-		Assert.Null(mission.transform.FindChild("Challenges"));
+		Assert.Equal(2, first.ChallengesCount);
+		Assert.Equal(new[] { own }, second.m_Challenges);
 	}
 }

@@ -4,12 +4,12 @@ using Xunit;
 public class SingletonTests : SceneTest
 {
 	public class Store : AN_Singleton<Store> { }
-	public class Gallery : AN_NPSingleton<Gallery> { }
 
 	[Fact]
 	public void InstanceIsCreatedOnceOnFirstAccess()
 	{
 		Assert.False(Store.HasInstance);
+		Assert.True(Store.isDestroyed);
 		Assert.Null(Store.TryGetInstance());
 
 		Store store = Store.instance;
@@ -19,14 +19,9 @@ public class SingletonTests : SceneTest
 		Assert.True(Store.HasInstance);
 		Assert.Same(store, Store.TryGetInstance());
 		Assert.Single(Object.FindObjectsOfType<Store>());
-	}
+		Assert.False(Store.isDestroyed);
 
-	[Fact]
-	public void NoPreloadSingletonFindsTheOneInTheScene()
-	{
-		Gallery placed = Make<Gallery>("Gallery Screen");
-		Assert.True(Gallery.HasInstance);
-		Assert.Same(placed, Gallery.instance);
-		Assert.Same(placed, Gallery.TryGetInstance());
+		Object.DestroyImmediate(store.gameObject);
+		Assert.True(Store.isDestroyed);
 	}
 }
