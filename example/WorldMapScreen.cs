@@ -7,10 +7,9 @@ public static class WorldMapScreen
 {
 	public const int RegionCount = 3, SpotsPerRegion = 3;
 
-	/// <summary>A camera, the GameManager, a WorldMap of three regions and the ambiance sound, awake in the scene.</summary>
+	/// <summary>The GameManager, a WorldMap of three regions and the ambiance sound, awake in the scene.</summary>
 	public static WorldMap Build()
 	{
-		new GameObject("Main Camera").AddComponent<Camera>();
 		new GameObject("GameManager").AddComponent<GameManager>();
 
 		// Built inactive, so that every field is set before Awake, as a loaded scene does.

@@ -47,7 +47,6 @@ public class JSONObject
 	public void AddField(string name, string val) { AddField(name, val == null ? new JSONObject() : new JSONObject(Type.STRING) { str = val }); }
 	public void AddField(string name, int val) { AddField(name, new JSONObject(Type.NUMBER) { n = val }); }
 	public void AddField(string name, float val) { AddField(name, new JSONObject(Type.NUMBER) { n = val }); }
-	public void AddField(string name, bool val) { AddField(name, new JSONObject(Type.BOOL) { b = val }); }
 
 	/// <summary>A NULL object becomes an OBJECT.</summary>
 	public void AddField(string name, JSONObject obj)

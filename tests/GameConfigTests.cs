@@ -1,4 +1,3 @@
-using System.Net.NetworkInformation;
 using UnityEngine;
 using Xunit;
 
@@ -55,9 +54,10 @@ public class GameConfigTests : SceneTest
 	}
 
 	[Fact]
-	public void OnlineStateComesFromTheMachine()
+	public void OnlineUnlessTheNetworkIsNotReachable()
 	{
-		Assert.Equal(NetworkInterface.GetIsNetworkAvailable(), GameConfig.IsOnline());
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		Assert.True(GameConfig.IsOnline());
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Assert.False(GameConfig.IsOnline());
 	}

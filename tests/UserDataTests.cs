@@ -66,6 +66,7 @@ public class UserDataTests : SceneTest
 		progression.UnlockSpot(3);
 		progression.SetSpotResult(RegionID.r02_europe_westcoast, 5, new SpotResult(5, 2, 900));
 		progression.SetSpotResult(RegionID.r02_europe_westcoast, 5, new SpotResult(5, 1, 1200));
+		progression.SetSpotResult(RegionID.r02_europe_westcoast, 5, new SpotResult(5, 0, 300));
 		progression.FinishTutorial("TUTO_TAKEOFF");
 
 		Assert.Equal(RegionID.r02_europe_westcoast, progression.GetLastRegionUnlocked());

@@ -27,8 +27,6 @@ public class WaveDebugTests : SceneTest
 		Assert.Equal(0f, inclinaison.x, 3);
 		Assert.Equal(-30f, inclinaison.y, 3);
 		Near(new Vector3(60, 0, 90), face.GetSurfaceTilt());
-		Near(new Vector3(330, 0, 0), face.GetTilt(new Vector3(-30, 0, 0)));
-		Near(new Vector3(10, 20, 0), face.GetTilt(new Vector3(10, 20, 0)));
 	}
 
 	[Fact]

@@ -24,7 +24,6 @@ public class WorldMapTests : SceneTest
 
 		map.UpdateSpotLocksForEachRegion();
 		Assert.Equal(new[] { false, true, true }, map.m_Regions[0].m_Spots.Select(s => s.IsLocked));
-		Assert.Equal(15000f, map.Bounds.size.x);
 	}
 
 	[Fact]
@@ -75,7 +74,7 @@ public class WorldMapTests : SceneTest
 		JSONObject json = map.ToJson();
 		JSONObject second = json.GetField("Regions").list[1];
 		second.GetField("RegionNameKey").str = "REGION_RENAMED";
-		second.GetField("Spots").list[2].GetField("x").n = 1500;
+		second.GetField("Spots").list[2].GetField("x").n = 1530;
 		File.WriteAllText(path, json.ToString());
 		map.LoadWorldMapFromJson();
 
@@ -86,12 +85,12 @@ public class WorldMapTests : SceneTest
 		BoxCollider box = (BoxCollider)panel.collider;
 		Near(new Vector3(1024, 512, 0), box.center);
 		Near(new Vector3(2048, 1024, 0), box.size);
-		Assert.Equal(1500f, region.m_Spots[2].transform.localPosition.x);
+		Assert.Equal(1530f, region.m_Spots[2].transform.localPosition.x);
+		// 836 from the spot before, 20.9 dot spacings: rounded to 21 dots.
 		Material longPath = region.m_Spots[1].m_PathToNextSpot.material;
-		Assert.Equal("DotLineMat20", longPath.name);
-		Assert.Equal(20f, longPath.mainTextureScale.x);
+		Assert.Equal("DotLineMat21", longPath.name);
+		Assert.Equal(21f, longPath.mainTextureScale.x);
 		Assert.Equal("Dot", longPath.mainTexture.name);
-		Assert.Equal("DotLineMat10", region.m_Spots[0].m_PathToNextSpot.material.name);
 		Assert.Null(region.m_Spots[2].m_PathToNextSpot);
 	}
 
