@@ -45,7 +45,7 @@ public class Mission : MonoBehaviour
 
     public bool IsReached(int score)
     {
-        return (score > ScoreForStar1);
+        return (score >= ScoreForStar1);
     }
 
     public int StarsEarned(int score)

@@ -81,7 +81,8 @@ public static class QuiverAssetManager {
     public static GameObject GetPrefabFromMeshId(string prefabId) {
         Debug.LogWarning("Trying to instantiate prefab with id : " + prefabId);
         GameObject result;
-        result = (GameObject)GameObject.Instantiate(Resources.Load(PrefabPath + "/" + prefabId));
+        Object prefab = Resources.Load(PrefabPath + "/" + prefabId);
+        result = prefab == null ? null : (GameObject)GameObject.Instantiate(prefab);
         if (result == null) {
             Debug.LogError("[ShopAssets] Error Loading Prefab with ID : " + prefabId);
             return null;
@@ -92,7 +93,8 @@ public static class QuiverAssetManager {
     public static GameObject GetPrefabFromProduct(ShopProduct product) {
         Debug.LogWarning("Trying to instantiate prefab with id : " + product.PrefabId);
         GameObject result;
-        result = (GameObject)GameObject.Instantiate( Resources.Load( PrefabPath + "/" + product.Type + "/" + product.PrefabId ) );
+        Object prefab = Resources.Load( PrefabPath + "/" + product.Type + "/" + product.PrefabId );
+        result = prefab == null ? null : (GameObject)GameObject.Instantiate( prefab );
         if (result == null) {
             Debug.LogError("[ShopAssets] Error Loading Prefab at path : " + ( PrefabPath + "/" + product.Type + "/" + product.PrefabId ));
             return null;

@@ -103,6 +103,8 @@ public class RiderInteractionManager : MonoBehaviour {
 
     void LateUpdate()
     {
+        camZ = m_MainCameraTransform.position.z;
+
         TargetZ = Mathf.Clamp(TargetZ, CameraZmin, CameraZmax);
 
         TargetY = ClampCameraY(TargetY);
@@ -129,7 +131,7 @@ public class RiderInteractionManager : MonoBehaviour {
         if (camZ == CameraZmax) {
             part = 1f;
         } else {
-            part = Mathf.Abs(CameraZmin - camZ) / Mathf.Abs(CameraZmax - camZ);
+            part = Mathf.Abs(CameraZmin - camZ) / diffZ;
         }
 
         // Distance à retrouver en Y

@@ -71,8 +71,8 @@ public class UserCustomization : IXmlSerializable {
 
 	/// <summary>
 	/// Board and fins match whenever their texture equals the id, since they have no on/off flag.
-	/// The body texture counts only with the wetsuit on, and the boardshort texture counts whenever
-	/// the wetsuit is off, whatever the boardshort flag says. Equals is called on the stored
+	/// The body texture counts only with the wetsuit on, and the boardshort texture only with the
+	/// boardshort on. Equals is called on the stored
 	/// strings, so the board and fins textures must have been set first.
 	/// </summary>
 	public bool IsProductEquipped (string _productId) {
@@ -88,7 +88,7 @@ public class UserCustomization : IXmlSerializable {
 			return true;
 		}
 
-		if (!__wetsuitEquipped && this.__boardshortTex.Equals (_productId)) {
+		if (__boardshortEquipped && this.__boardshortTex.Equals (_productId)) {
 			return true;
 		}
 

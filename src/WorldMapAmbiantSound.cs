@@ -1,6 +1,6 @@
 /*
  * Keeps the ambient loop in step with the GameManager ambiance setting by polling twice a second
- * from Start, and pauses it whenever the app loses focus. playOnAwake is cleared so playback
+ * from Start, and pauses it whenever the app loses focus, until focus returns. playOnAwake is cleared so playback
  * starts only once a poll finds the setting on.
  */
 using UnityEngine;
@@ -8,6 +8,7 @@ using UnityEngine;
 public class WorldMapAmbiantSound : MonoBehaviour {
 
 	AudioSource m_SelfAudioSource;
+	bool m_HasFocus = true;
 	
 	void Awake () {
 		m_SelfAudioSource = this.transform.GetComponent<AudioSource> ();
@@ -20,7 +21,7 @@ public class WorldMapAmbiantSound : MonoBehaviour {
 	}
 	
 	void CheckVoiceOverState () {
-		if(Singleton<GameManager>.Instance.AmbianceAndMusicActivated)
+		if(m_HasFocus && Singleton<GameManager>.Instance.AmbianceAndMusicActivated)
 		{
 			if(!m_SelfAudioSource.isPlaying)
 			{
@@ -33,6 +34,7 @@ public class WorldMapAmbiantSound : MonoBehaviour {
 	}
 	
 	void OnApplicationFocus (bool focusStatus) {
+		m_HasFocus = focusStatus;
 		if (focusStatus) {
 			if(Singleton<GameManager>.Instance.AmbianceAndMusicActivated)
 			{

@@ -39,8 +39,8 @@ public class MissionTests : SceneTest
 	{
 		Mission mission = Read(MissionJson);
 		Assert.Equal(new[] { 0, 1, 2, 2, 3 }, new[] { 99, 100, 101, 299, 300 }.Select(mission.StarsEarned));
-		Assert.False(mission.IsReached(100));
-		Assert.True(mission.IsReached(101));
+		Assert.False(mission.IsReached(99));
+		Assert.True(mission.IsReached(100));
 		Assert.True(mission.HasTip());
 		mission.TipLocalizationKey = "";
 		Assert.False(mission.HasTip());

@@ -45,7 +45,7 @@ public class RiderInteractionTests : SceneTest
 
 		m_Manager.gameObject.SendMessage("OnDrag", new Vector2(0, 1000));
 		Engine.Frame(1f);
-		Assert.Equal(0.8f, m_Camera.position.y, 4);
+		Assert.Equal(1f - 0.4f * (0.3f / 0.55f) * 0.5f, m_Camera.position.y, 4);
 	}
 
 	[Fact]
@@ -62,7 +62,9 @@ public class RiderInteractionTests : SceneTest
 		Input.touches = new Touch[0];
 		m_Manager.gameObject.SendMessage("OnScroll", -5f);
 		Engine.Frame(0.5f);
-		Assert.Equal(-9.7f + (-10f + 9.7f) * 0.5f, m_Camera.position.z, 4);
+		Assert.Equal(-9.725f, m_Camera.position.z, 4);
+		Engine.Frame(0.5f);
+		Assert.Equal(-9.8625f, m_Camera.position.z, 4);
 		Engine.Frame(1f);
 		Assert.Equal(-10f, m_Camera.position.z, 4);
 	}

@@ -36,8 +36,12 @@ public class UserDataTests : SceneTest
 		outfit.TakeOffProduct("wetsuit", "springsuit");
 		outfit.TakeOffProduct("wetsuit", "tshirt");
 		Assert.False(outfit.IsProductEquipped("suit_black"));
-		Assert.True(outfit.IsProductEquipped("short_red"));
+		Assert.False(outfit.IsProductEquipped("short_red"));
 		Assert.False(outfit.IsProductEquipped("tee_white"));
+		outfit.SetProductIDForProductType("wetsuit", "boardshort", "short_red");
+		Assert.True(outfit.IsProductEquipped("short_red"));
+		outfit.TakeOffProduct("wetsuit", "boardshort");
+		Assert.False(outfit.IsProductEquipped("short_red"));
 
 		outfit.SetProductIDForProductType("hat", "cap", "cap_1");
 		outfit.TakeOffProduct("bodyboard", "pro");
