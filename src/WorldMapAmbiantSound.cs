@@ -1,6 +1,6 @@
 /*
  * Keeps the ambient loop in step with the GameManager ambiance setting by polling twice a second
- * from Start, and pauses it whenever the app loses focus, until focus returns. playOnAwake is cleared so playback
+ * from Start, and pauses it whenever the app loses focus. playOnAwake is cleared so playback
  * starts only once a poll finds the setting on.
  */
 using UnityEngine;
