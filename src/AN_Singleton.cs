@@ -39,6 +39,6 @@ public class AN_Singleton <T> : MonoBehaviour where T : AN_Singleton <T> {
 
 	public static T TryGetInstance() {	
 		// Returns null instead of touching instance when the helper reports none.
-		return SA_SingletonHelper<T>.HasInstance ? instance as T : null;
+		return SA_SingletonHelper<T>.HasInstance ? instance : null;
 	}
 }

@@ -40,7 +40,7 @@ public class Challenge : MonoBehaviour
         trickName = (YRTrickName)Enum.Parse(typeof(YRTrickName), strtrickName);  
 
         if (YRMission.IsTrickChallenge(challengeType) && trickName == YRTrickName.NONE) {
-            Debug.Log(("MISSING TRICK FROM TRICK CHALLENGE " + challengeType.ToString()));
+            Debug.Log("MISSING TRICK FROM TRICK CHALLENGE " + challengeType.ToString());
         }
 
         challengeJson.GetField(ref exitStepName, "exitStepName");
