@@ -32,12 +32,12 @@ public class Challenge : MonoBehaviour
         challengeJson.GetField(ref strChallengeType, "challengeType");
         challengeType = (YRChallengeType)Enum.Parse(typeof(YRChallengeType), strChallengeType);
 
-        string strtrickName = string.Empty;
-        challengeJson.GetField(ref strtrickName, "trickName");
-        if (string.IsNullOrEmpty(strtrickName)) {
-            strtrickName = YRTrickName.NONE.ToString();
+        string strTrickName = string.Empty;
+        challengeJson.GetField(ref strTrickName, "trickName");
+        if (string.IsNullOrEmpty(strTrickName)) {
+            strTrickName = YRTrickName.NONE.ToString();
         }
-        trickName = (YRTrickName)Enum.Parse(typeof(YRTrickName), strtrickName);  
+        trickName = (YRTrickName)Enum.Parse(typeof(YRTrickName), strTrickName);  
 
         if (YRMission.IsTrickChallenge(challengeType) && trickName == YRTrickName.NONE) {
             Debug.Log("MISSING TRICK FROM TRICK CHALLENGE " + challengeType.ToString());

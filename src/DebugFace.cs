@@ -80,8 +80,8 @@ public class DebugFace:MonoBehaviour {
 		// makes the float division give infinity or NaN.
 		float t = c.y / a.y;
 		float w = c.z / b.z;
-		Vector3 my = a*t+b*w;
-		return __pt1+my;
+		Vector3 offset = a*t+b*w;
+		return __pt1+offset;
 	}
 	
 	public Vector3 GetProjectedPosition(Vector3 worldPosition)
@@ -94,9 +94,9 @@ public class DebugFace:MonoBehaviour {
 		float w = c.z / b.z;
 		 
 		// A = A1 + t*(A2-A1) + w*(A3-A1) + (y0/yA42)*(X-A1)
-		Vector3 my = a*t+b*w + worldPosition.y/__xDirector.y*__xDirector;
+		Vector3 offset = a*t+b*w + worldPosition.y/__xDirector.y*__xDirector;
 		// The result is an offset from __pt1, not a world point.
-		return my;
+		return offset;
 	}
 	
 	
@@ -121,9 +121,9 @@ public class DebugFace:MonoBehaviour {
 	
 	public Vector3 GetSurfaceTilt()
 	{
-		Vector3 my = new Vector3(Vector3.Angle(__pt2 - __pt1, Vector3.up), 0, Vector3.Angle(__pt3 - __pt1, Vector3.up));
-		Debug.Log(my);
-		return my;
+		Vector3 tilt = new Vector3(Vector3.Angle(__pt2 - __pt1, Vector3.up), 0, Vector3.Angle(__pt3 - __pt1, Vector3.up));
+		Debug.Log(tilt);
+		return tilt;
 	}
 	
 	public Vector3 GetTilt(Vector3 A)
@@ -180,12 +180,12 @@ public class DebugFace:MonoBehaviour {
 		Debug.DrawRay(__pt1+Vector3.up*0.2f, b*w, Color.cyan);
 		
 		
-		Vector3 my = a*t+b*w;
+		Vector3 offset = a*t+b*w;
 		
 		
-		Debug.DrawRay(__pt1+Vector3.up*0.2f, my, Color.green);
+		Debug.DrawRay(__pt1+Vector3.up*0.2f, offset, Color.green);
 		
-		return my;
+		return offset;
 	}
 	
 	public override string ToString ()

@@ -25,11 +25,11 @@ public class DebugSphere : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		YRQuadFace3D my = waveMeshCtrl.WorldToProjectedFace(myTransform.position);
-		if(my != null)
+		YRQuadFace3D face = waveMeshCtrl.WorldToProjectedFace(myTransform.position);
+		if(face != null)
 		{
-			my.draw();
-			my.GetPositionOnPlane(myTransform.position);
+			face.draw();
+			face.GetPositionOnPlane(myTransform.position);
 		}
 		else
 			Debug.Log("NULL");

@@ -328,20 +328,20 @@ public class GameConfig {
     {
         // iOS key by default, swapped for the Android key only on Android, so the editor gets the
         // iOS key.
-        string leStringPourBinding = PARSE_APPCONFIG_LASTVERSION_NUMBER_IOS;
+        string configKey = PARSE_APPCONFIG_LASTVERSION_NUMBER_IOS;
 		
 		if(IsAndroid())
-		  leStringPourBinding = PARSE_APPCONFIG_LASTVERSION_NUMBER_ANDROID;
-        return leStringPourBinding;
+		  configKey = PARSE_APPCONFIG_LASTVERSION_NUMBER_ANDROID;
+        return configKey;
     }
 
     public static string ParseConfigGetLastVersionMustUpdate()
     {
-        string leStringPourBinding = PARSE_APPCONFIG_LASTVERSION_MUSTUPDATE_IOS;
+        string configKey = PARSE_APPCONFIG_LASTVERSION_MUSTUPDATE_IOS;
 		
 		if(IsAndroid())
-		  leStringPourBinding = PARSE_APPCONFIG_LASTVERSION_MUSTUPDATE_ANDROID;
-        return leStringPourBinding;
+		  configKey = PARSE_APPCONFIG_LASTVERSION_MUSTUPDATE_ANDROID;
+        return configKey;
     }
 
     /// <summary>
