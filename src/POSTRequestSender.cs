@@ -10,10 +10,10 @@ public class POSTRequestSender : MonoBehaviour {
 
     private static string PrivateKey = "<PRIVATE_KEY>";
 
-    private static string CallbackUrl = "http://banktest.rideapp.example/bank/android/journey/body/callback";
-    private static string CallbackUrl2 = "http://banktest.rideapp.example/bank/android/journey/surf/callback";
-    private static string CallbackUrl3 = "http://banktest.rideapp.example/bank/ios/journey/body/callback";
-    private static string CallbackUrl4 = "http://banktest.rideapp.example/bank/ios/journey/surf/callback";
+    private static string CallbackUrlAndroidBody = "http://banktest.rideapp.example/bank/android/journey/body/callback";
+    private static string CallbackUrlAndroidSurf = "http://banktest.rideapp.example/bank/android/journey/surf/callback";
+    private static string CallbackUrlIOSBody = "http://banktest.rideapp.example/bank/ios/journey/body/callback";
+    private static string CallbackUrlIOSSurf = "http://banktest.rideapp.example/bank/ios/journey/surf/callback";
 
     public static WWW CallServerPOSTCallback(float totalPaid, string currency, DateTime transactionTime, int rewardYRD)
     {
@@ -32,9 +32,7 @@ public class POSTRequestSender : MonoBehaviour {
 
         Debug.Log("Sending POST Data : " + Encoding.UTF8.GetString(form.data));
 
-        WWW result = new WWW(CallbackUrl3, form.data);
-
-        return result;
+        return new WWW(CallbackUrlIOSBody, form.data);
     }
 
     public static string GetHashString(string inputString)

@@ -8,7 +8,7 @@ public class RealPurchaseManager : MonoBehaviour {
 
     private static string m_OgProductUrl;
 
-    private static Action<Task<ParseObject>> ack = (t) => {
+    private static Action<Task<ParseObject>> onProductQueried = (t) => {
 
         Debug.Log("Is Completed : " + t.IsCompleted.ToString() + " Is Faulted : " + t.IsFaulted.ToString() + " Is Canceled : " + t.IsCanceled.ToString());
         Debug.Log("[RealPurchaseManager] TryRealPurchase : ENTERING T TASK");
@@ -24,14 +24,14 @@ public class RealPurchaseManager : MonoBehaviour {
 
         Debug.Log("ABOUT TO FETCH RESULT");
         // Query Successful ! 
-        ParseObject testResult = t.Result;
-        testResult.FetchAsync().Wait();
+        ParseObject product = t.Result;
+        product.FetchAsync().Wait();
         Debug.Log("FINISHED FETCHING");
-        m_OgProductUrl = testResult.Get<string>("Url");
+        m_OgProductUrl = product.Get<string>("Url");
         Debug.Log("FETCHED URL IS : " + m_OgProductUrl);
     };
     
-    private static Action<Task> acl = (y) => {
+    private static Action<Task> onProductUrlFetched = (y) => {
         Debug.Log("[RealPurchaseManager] TryRealPurchase : ENTERING Y TASK");
         if (y.IsFaulted || y.IsCanceled) { Debug.LogWarning("[RealPurchaseManager] TryRealPurchase : Y TASK FAILED"); return; }
         MainThreadCallbackCaller.Instance.CallbackList.Enqueue(InitiateCanvasPayment);
@@ -47,7 +47,7 @@ public class RealPurchaseManager : MonoBehaviour {
             
             /* Query OG Product with given product ID */
             ParseQuery<ParseObject> query = ParseObject.GetQuery("OGProduct").WhereEqualTo("ProductId", productId);
-            query.FirstAsync().ContinueWith(ack).ContinueWith(acl);
+            query.FirstAsync().ContinueWith(onProductQueried).ContinueWith(onProductUrlFetched);
         }
     }
 
